@@ -1,0 +1,11 @@
+using Retail.Device;
+
+namespace Retail.BusinessLayer
+{
+    public class BLReceiptFormatDataDocumentPrint
+    {
+        public BLReceiptFormatDataDocumentPrint(GenericThermalPrinter printer, bool cutPaper)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Retail.Object
+{
+    /// <summary>
+    /// Who may edit a control on a POS screen.
+    /// </summary>
+    public enum E_POSEditable
+    {
+        SystemDefaultValue
+    }
+}
