@@ -155,8 +155,8 @@ namespace Retail.BarcodePrinter
 
         /// <summary>
         /// Adds the running AddY to the parameter at the 1-based position so that commands after
-        /// wrapped text move down with it. Nothing changes when AddY is 0 or there are too few
-        /// parameters.
+        /// wrapped text move down with it. Nothing changes when the first parameter lacks checking,
+        /// AddY is 0 or there are too few parameters.
         /// </summary>
         protected string RepositionY(string data, string checking, int position)
         {
@@ -164,7 +164,7 @@ namespace Retail.BarcodePrinter
             {
                 string[] paramlist = data.Split(',');
 
-                if (paramlist[0].IndexOf(checking) < -1 || paramlist.Length < position || AddY == 0)
+                if (paramlist[0].IndexOf(checking) < 0 || paramlist.Length < position || AddY == 0)
                 {
                     return data;
                 }

@@ -169,8 +169,9 @@ namespace Retail.BarcodePrinter
                         }
                         else
                         {
-                            // Non-text commands have their third value shifted by AddY so they
-                            // stay below wrapped text.
+                            // Commands whose first part holds "B" (barcodes) have their third
+                            // value shifted by AddY so they stay below wrapped text. Others are
+                            // sent unchanged.
                             sendcommand(RepositionY(string.Format("{0}{1}", command, value), "B", 3));
                         }
                     }

@@ -212,10 +212,10 @@ namespace Retail.BarcodePrinter
                 }
                 else if (param[0].ToUpper() == "BARCODE" && param.Length == 10)
                 {
-                    // The barcode height param[3] also sets the wrap step, so stacked barcodes
+                    // The barcode height param[4] also sets the wrap step, so stacked barcodes
                     // touch with no gap.
                     barcode(param[1],
-                            GetAddedY(param[2], param[3], loop).ToString(),
+                            GetAddedY(param[2], param[4], loop).ToString(),
                             param[3],
                             param[4],
                             param[5],

@@ -8,19 +8,24 @@ using Retail.BarcodePrinter;
 
 /// <summary>
 /// A host form with the control on it, as a POS screen places it. Each message box the control
-/// shows is closed at once and its text kept. Files written into StartupPath go with it.
+/// shows is closed at once and its text kept. Files written into StartupPath go with it, and the
+/// printer stand-ins write into a folder of its own.
 /// </summary>
 internal sealed class ControlHost : IDisposable
 {
     private readonly Form m_Form = new Form();
     private readonly Timer m_Timer = new Timer { Interval = 50 };
     private readonly List<string> m_Paths = new List<string>();
+    private readonly string m_OutputFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
     public ucSelectBarcodePrinter Control { get; } = new ucSelectBarcodePrinter();
     public List<string> Messages { get; } = new List<string>();
 
     public ControlHost()
     {
+        Directory.CreateDirectory(m_OutputFolder);
+        m_Paths.Add(m_OutputFolder);
+        Environment.SetEnvironmentVariable("PRINTER_STANDIN_DIR", m_OutputFolder);
         m_Form.Controls.Add(Control);
         m_Timer.Tick += delegate
         {
@@ -48,6 +53,15 @@ internal sealed class ControlHost : IDisposable
         string path = Path.Combine(directory, name);
         File.WriteAllText(path, content);
         return path;
+    }
+
+    /// <summary>
+    /// The lines that reached the port or printer, none when nothing did.
+    /// </summary>
+    public string[] Output(string port)
+    {
+        string path = Path.Combine(m_OutputFolder, port);
+        return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
     }
 
     /// <summary>
