@@ -5,6 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Retail.BarcodePrinter;
+using Retail.BusinessLayer;
+using Retail.Object;
+using Retail.Object.ValueObject;
 
 /// <summary>
 /// A host form with the control on it, as a POS screen places it. Each message box the control
@@ -16,16 +19,16 @@ internal sealed class ControlHost : IDisposable
     private readonly Form m_Form = new Form();
     private readonly Timer m_Timer = new Timer { Interval = 50 };
     private readonly List<string> m_Paths = new List<string>();
-    private readonly string m_OutputFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
     public ucSelectBarcodePrinter Control { get; } = new ucSelectBarcodePrinter();
     public List<string> Messages { get; } = new List<string>();
+    public string OutputFolder { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
     public ControlHost()
     {
-        Directory.CreateDirectory(m_OutputFolder);
-        m_Paths.Add(m_OutputFolder);
-        Environment.SetEnvironmentVariable("PRINTER_STANDIN_DIR", m_OutputFolder);
+        Directory.CreateDirectory(OutputFolder);
+        m_Paths.Add(OutputFolder);
+        Environment.SetEnvironmentVariable("PRINTER_STANDIN_DIR", OutputFolder);
         m_Form.Controls.Add(Control);
         m_Timer.Tick += delegate
         {
@@ -44,12 +47,11 @@ internal sealed class ControlHost : IDisposable
     /// </summary>
     public string WriteFile(string folder, string name, string content)
     {
+        string top = Path.Combine(Application.StartupPath, folder.Split('/')[0]);
+        if (!Directory.Exists(top))
+            m_Paths.Add(top);
         string directory = Path.Combine(Application.StartupPath, folder);
-        if (!Directory.Exists(directory))
-        {
-            Directory.CreateDirectory(directory);
-            m_Paths.Add(directory);
-        }
+        Directory.CreateDirectory(directory);
         string path = Path.Combine(directory, name);
         File.WriteAllText(path, content);
         return path;
@@ -60,7 +62,7 @@ internal sealed class ControlHost : IDisposable
     /// </summary>
     public string[] Output(string port)
     {
-        string path = Path.Combine(m_OutputFolder, port);
+        string path = Path.Combine(OutputFolder, port);
         return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
     }
 
@@ -71,6 +73,25 @@ internal sealed class ControlHost : IDisposable
     {
         Control.IsDefaultPath = isDefaultPath;
         m_Form.Show();
+        return this;
+    }
+
+    /// <summary>
+    /// Loads in printer mode after the host's login (store phone, default currency "$", batch
+    /// separator "-") and selects the printer as a user would: under Mono the printer list stays
+    /// empty, and the load error is dropped.
+    /// </summary>
+    public ControlHost LoadPrinterMode(string printer)
+    {
+        LoginStore.Instance.Phone = "555-0100";
+        LoginSystem.Instance.DefaultCurrencyBAS = "CUR01";
+        VarObject.g_BasInfo.BASDList.Clear();
+        VarObject.g_BasInfo.BASDList.Add(new BASD { Code = "CUR01", Field6 = "$" });
+        VarObject.g_BasInfo.BASDList.Add(new BASD { Code = "A0218", Field1 = "-" });
+        Load(true);
+        Messages.Clear();
+        Control.cboBarcodePrinter.AddItem(printer);
+        Control.cboBarcodePrinter.SelectedIndex = 0;
         return this;
     }
 

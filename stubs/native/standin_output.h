@@ -4,7 +4,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 
-static FILE *standin_open(const char *name)
+static inline FILE *standin_open(const char *name)
 {
     const char *dir = getenv("PRINTER_STANDIN_DIR");
     char path[4096];
@@ -13,7 +13,7 @@ static FILE *standin_open(const char *name)
 }
 
 /* Appends one line, formatted as printf does, to the file of the port. */
-static void standin_line(const char *port, const char *format, ...)
+static inline void standin_line(const char *port, const char *format, ...)
 {
     FILE *file = standin_open(port);
     va_list args;

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Npgsql;
+using Retail.DataLayer;
+using Retail.Object.ValueObject.ITEM;
+using Xunit;
+
+public class PrinterModeTests
+{
+    private static string Block(params string[] lines)
+    {
+        return string.Join("\n", lines) + "\n\n";
+    }
+
+    [Fact]
+    public void FileTemplateIsFilledPerItemAndCopy()
+    {
+        using (ControlHost host = new ControlHost().LoadPrinterMode("Label printer"))
+        {
+            host.WriteFile("Templates/Barcode", "shelf.prn", "^XA\n^FD{storeName}^FS\n^FD{productName}^FS\n^FD{productId}^FS\n^FD{amount}^FS\n^XZ\n");
+            string template = Directory.GetFiles(Application.StartupPath + "\\Templates\\Barcode").Single();
+
+            host.Control.ZplBarcodePrint(new List<BarcodePrinterData>
+            {
+                new BarcodePrinterData { StoreName = "Shop", ItemName = "Milk", Barcode = "880001", OutPrice = "1.50", PrintCount = "2" },
+                new BarcodePrinterData { StoreName = "Shop", ItemName = "Tea", Barcode = "880002", OutPrice = "2", PrintCount = "0" }
+            }, template, true);
+
+            string label = Block("^XA", "^FDShop^FS", "^FDMilk^FS", "^FD880001^FS", "^FD1.50^FS", "^XZ");
+            Assert.Equal(label + label, File.ReadAllText(Path.Combine(host.OutputFolder, "Label printer")));
+        }
+    }
+
+    [Fact]
+    public void DatabaseTemplateIsScaledToItsDensityAndFilled()
+    {
+        string connectionString = ConfigurationManager.OpenExeConfiguration(typeof(DLBarcodeSlips).Assembly.Location)
+                                                      .ConnectionStrings.ConnectionStrings["Retail"].ConnectionString;
+        string name = "Shelf " + Guid.NewGuid();
+        using (NpgsqlConnection connection = new NpgsqlConnection(connectionString))
+        using (ControlHost host = new ControlHost().LoadPrinterMode("Label printer"))
+        {
+            // The name is no template file's path, so the template comes from the database.
+            host.WriteFile("Templates/Barcode", name + ".prn", "^XA^XZ");
+            connection.Open();
+            NpgsqlCommand insert = new NpgsqlCommand("INSERT INTO \"BarcodeSlipTemplate\" (\"TemplateName\", \"LabelPrintDensity\") VALUES (@name, '203 dpi') RETURNING \"Id\"", connection);
+            insert.Parameters.AddWithValue("name", name);
+            int id = (int)insert.ExecuteScalar();
+            try
+            {
+                foreach (var field in new[]
+                {
+                    ("StoreName", true, 10, 10, 5, 0), ("StorePhone", true, 8, 100, 5, 0), ("ItemDesc1", true, 12, 10, 20, 0),
+                    ("ItemDesc2", false, 12, 10, 30, 0), ("ItemPrice", true, 14, 10, 40, 0), ("ItemCode", false, 8, 0, 0, 0),
+                    ("ItemBarcode", true, 0, 10, 60, 30), ("BatchExpiryDate", false, 8, 0, 0, 0), ("BatchDetails", true, 0, 0, 0, 0)
+                })
+                {
+                    NpgsqlCommand row = new NpgsqlCommand("INSERT INTO \"BarcodeSlipTemplateField\" (\"TemplateId\", \"DataFor\", \"Enabled\", \"FontSize\", \"Xposition\", \"Yposition\", \"Height\") VALUES (@id, @for, @enabled, @font, @x, @y, @height)", connection);
+                    row.Parameters.AddWithValue("id", id);
+                    row.Parameters.AddWithValue("for", field.Item1);
+                    row.Parameters.AddWithValue("enabled", field.Item2);
+                    row.Parameters.AddWithValue("font", field.Item3);
+                    row.Parameters.AddWithValue("x", field.Item4);
+                    row.Parameters.AddWithValue("y", field.Item5);
+                    row.Parameters.AddWithValue("height", field.Item6);
+                    row.ExecuteNonQuery();
+                }
+
+                host.Control.ZplBarcodePrint(new List<BarcodePrinterData>
+                {
+                    new BarcodePrinterData { StoreName = "Shop", ItemName = "Milk", DESC1 = "1 l", Barcode = "880001", OutPrice = "1.50", BatchNo = "7", PrintCount = "1" },
+                    new BarcodePrinterData { StoreName = "Shop", ItemName = "Tea", Barcode = "880002", OutPrice = "2", BatchNo = "", PrintCount = "1" }
+                }, name, true);
+            }
+            finally
+            {
+                NpgsqlCommand delete = new NpgsqlCommand("DELETE FROM \"BarcodeSlipTemplate\" WHERE \"Id\" = @id", connection);
+                delete.Parameters.AddWithValue("id", id);
+                delete.ExecuteNonQuery();
+            }
+
+            // Design units are 96 per inch: at 203 dpi a size s becomes s * 203 / 96 dots.
+            Func<int, double> dots = size => size * 203 / 96d;
+            Func<string, string, string> label = (item, barcode) => Block(
+                "^XA", "^CI28", "^PA0,1,1,1",
+                string.Format("^A@N,{0},{0},TT0003M_.FNT", dots(10)), string.Format("^CFA,{0}^FO21,10^FDShop^FS", dots(10)),
+                string.Format("^A@N,{0},{0},TT0003M_.FNT", dots(8)), string.Format("^CFA,{0}^FO211,10^FD555-0100^FS", dots(8)),
+                string.Format("^A@N,{0},{0},TT0003M_.FNT", dots(12)), string.Format("^CFA,{0}^FO21,42^FD{1}^FS", dots(12), item),
+                string.Format("^A@N,{0},{0},TT0003M_.FNT", dots(14)), string.Format("^CFA,{0}^FO21,84^FD$ {1}^FS", dots(14), item == "Milk" ? "1.50" : "2"),
+                "^FO21,126^BY2,2,0^BCN,63,Y,N,Y,A^FD" + barcode + "^FS",
+                "^XZ");
+            Assert.Equal(label("Milk", "880001-7") + label("Tea", "880002"), File.ReadAllText(Path.Combine(host.OutputFolder, "Label printer")));
+        }
+    }
+}
