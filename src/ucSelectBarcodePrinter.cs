@@ -264,7 +264,7 @@ namespace Retail.BarcodePrinter
                         m_BarcodePrinterAbstract.Close();
                     }
                 }
-                else if (!fileName.Equals("7622"))
+                else if (isOtherPrint && !fileName.Equals("7622"))
                 {
                     if (isOtherPrint)
                     {

@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Npgsql;
+using Retail.BusinessLayer;
 using Retail.DataLayer;
+using Retail.Object;
 using Retail.Object.ValueObject.ITEM;
 using Xunit;
 
@@ -94,6 +96,56 @@ public class PrinterModeTests
                 "^FO21,126^BY2,2,0^BCN,63,Y,N,Y,A^FD" + barcode + "^FS",
                 "^XZ");
             Assert.Equal(label("Milk", "880001-7") + label("Tea", "880002"), File.ReadAllText(Path.Combine(host.OutputFolder, "Label printer")));
+        }
+    }
+
+    [Fact]
+    public void ZebraBrandSendsAJobPerCopyWithTheRoundedPrice()
+    {
+        using (ControlHost host = new ControlHost().LoadPrinterMode("Zebra printer"))
+        {
+            LoginSystem.Instance.AmountPointCount = 2;
+            LoginSystem.Instance.RountType1 = E_RoundType.Up;
+            host.Control.cboBrand.AddItem("Zebra");
+            host.Control.cboBrand.SelectedIndex = 0;
+            host.Control.cboDimension.AddItem("5.90cm × 3.81cm", 1);
+            host.Control.cboDimension.AddItem("4.00cm × 3.10cm", 2);
+            host.Control.cboDimension.SelectedIndex = 1;
+
+            host.Control.ZplBarcodePrint(new List<BarcodePrinterData>
+            {
+                new BarcodePrinterData { ItemName = "Milk", Barcode = "880001", OutPrice = "1.231", PrintCount = "2" },
+                new BarcodePrinterData { ItemName = "Tea", Barcode = "880002", OutPrice = "2", PrintCount = "1" }
+            }, "Shelf", false);
+
+            string[] labels = File.ReadAllText(Path.Combine(host.OutputFolder, "Zebra printer")).Split(new[] { "^XZ" }, StringSplitOptions.RemoveEmptyEntries)
+                                  .Where(l => l.Trim().Length > 0).ToArray();
+            Assert.Equal(3, labels.Length);
+            Assert.All(labels, l => Assert.Contains("^PW320^LL248", l));
+            Assert.All(labels.Take(2), l => Assert.Contains("^FD$ 1.24^FS", l));
+            Assert.All(labels.Take(2), l => Assert.Contains("^FD880001^FS", l));
+            Assert.Contains("^FD$ 2^FS", labels[2]);
+        }
+    }
+
+    [Fact]
+    public void OtherBrandWarnsThenPrintsABasicLabelPerItem()
+    {
+        using (ControlHost host = new ControlHost().LoadPrinterMode("Other printer"))
+        {
+            host.Control.cboBrand.AddItem("Acme");
+            host.Control.cboBrand.SelectedIndex = 0;
+
+            host.Control.ZplBarcodePrint(new List<BarcodePrinterData>
+            {
+                new BarcodePrinterData { ItemName = "Milk", Barcode = "880001", PrintCount = "3" },
+                new BarcodePrinterData { ItemName = "Tea", Barcode = "880002", PrintCount = "1" }
+            }, "Shelf", false);
+
+            Assert.Equal(new[] { "This printer brand is not supported. A basic label will be printed." }, host.Messages);
+            Func<string, string, string> label = (item, barcode) => string.Join("\n",
+                "^XA", "^FB600,1,0,C", "^LRY", "^FO110,30^AC^FD", item, "^FS", "^BY2,2,120", "^FO230,60^BC^FD", barcode, "^FS", "^XZ", "");
+            Assert.Equal(label("Milk", "880001") + label("Tea", "880002"), File.ReadAllText(Path.Combine(host.OutputFolder, "Other printer")));
         }
     }
 }
