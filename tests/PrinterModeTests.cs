@@ -148,4 +148,29 @@ public class PrinterModeTests
             Assert.Equal(label("Milk", "880001") + label("Tea", "880002"), File.ReadAllText(Path.Combine(host.OutputFolder, "Other printer")));
         }
     }
+
+    [Fact]
+    public void Code7622PrintsBarcodeSlipsWithTheBatchOnACopy()
+    {
+        using (ControlHost host = new ControlHost().LoadPrinterMode("Receipt printer"))
+        {
+            List<BarcodePrinterData> items = new List<BarcodePrinterData>
+            {
+                new BarcodePrinterData { StoreName = "Shop", ItemName = "Milk", Barcode = "880001", OutPrice = "1.50", BatchNo = "7", PrintCount = "2" },
+                new BarcodePrinterData { StoreName = "Shop", ItemName = "Tea", Barcode = "880002", OutPrice = "2", PrintCount = "1" }
+            };
+            host.Control.ZplBarcodePrint(items, "7622", true);
+
+            // ESC @ readies the printer; each slip ends with a cut (GS V 1).
+            string output = File.ReadAllText(Path.Combine(host.OutputFolder, "Receipt printer"));
+            Assert.StartsWith("\u001b@", output);
+            string[] slips = output.Substring(2).Split(new[] { "\u001dV\u0001" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(3, slips.Length);
+            Assert.All(slips.Take(2), s => Assert.StartsWith("Shop\nMilk\n1.50\n", s));
+            // CODE128, code set B: GS k 73, the data's length, then the data.
+            Assert.All(slips.Take(2), s => Assert.Contains("\u001dkI\u000a{B880001-7", s));
+            Assert.Contains("\u001dkI\u0008{B880002", slips[2]);
+            Assert.Equal("880001", items[0].Barcode);
+        }
+    }
 }
