@@ -36,12 +36,8 @@ namespace Retail.BarcodePrinter
         {
             try
             {
-                // State comes from the connection. It is false before the port opens, so Open
-                // returns here unless the connection already reports open.
-                if (!State)
-                {
-                    return;
-                }
+                // The connection opens with the profile's port settings. State then tells whether
+                // it did, and Send and Close act only when it did.
                 m_Connection.Open(m_BarcodePrinter.Connection);
             }
             catch
