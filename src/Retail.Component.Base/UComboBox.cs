@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using DevExpress.XtraEditors;
 using Retail.Object;
 
@@ -39,7 +40,7 @@ namespace Retail.Component.Base
         public override object EditValue
         {
             get { return (SelectedItem as ComboItem)?.Value; }
-            set { base.EditValue = value; }
+            set { SelectedItem = Items.OfType<ComboItem>().FirstOrDefault(m => Equals(m.Value, value)); }
         }
 
         private class ComboItem
