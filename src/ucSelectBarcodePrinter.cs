@@ -184,6 +184,7 @@ namespace Retail.BarcodePrinter
                     if (Spooler.Status != ServiceControllerStatus.Running)
                     {
                         Spooler.Start();
+                        Spooler.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                     }
 
                     // Printer 목록을 가져온다
@@ -233,9 +234,9 @@ namespace Retail.BarcodePrinter
 
                 LoadXmlFile();
 
-                // In profile mode, nothing can be printed without a loaded profile. This happens,
-                // for example, when no printer is selected.
-                if (m_BarcodePrinter == null && !this.IsDefaultPath)
+                // In profile mode, nothing can be printed without a loaded profile, and in either
+                // mode nothing is printed when no printer is selected.
+                if (m_BarcodePrinter == null && (!this.IsDefaultPath || this.cboBarcodePrinter.SelectedItem == null))
                 {
                     return;
                 }
@@ -392,9 +393,8 @@ namespace Retail.BarcodePrinter
                             {
                                 // Converts a template size from 96-per-inch design units to
                                 // printer dots. For example, a size of 20 on a 203 dpi printer
-                                // gives 20 * 203 / 96 ≈ 42.3. Positions are truncated to whole
-                                // dots by the callers, but font sizes are written with their
-                                // fraction.
+                                // gives 20 * 203 / 96 ≈ 42.3. The callers truncate sizes and
+                                // positions to whole dots.
                                 return ConvertUtil.Instance.ToDouble(size) * dpi / 96d;
                             }
 
@@ -405,12 +405,12 @@ namespace Retail.BarcodePrinter
                                     // The font command is written before each field's data so that
                                     // every field carries its own scaled size.
                                     sb.AppendLine(string.Format("^A@N,{0},{1},TT0003M_.FNT",
-                                                                ScaleSize(row["FontSize"]?.ToString()),
-                                                                ScaleSize(row["FontSize"]?.ToString())));
+                                                                ConvertUtil.Instance.ToInt32(ScaleSize(row["FontSize"]?.ToString())),
+                                                                ConvertUtil.Instance.ToInt32(ScaleSize(row["FontSize"]?.ToString()))));
                                 }
 
                                 sb.AppendLine(string.Format("^CFA,{0}^FO{1},{2}^FD${3}$^FS",
-                                                            ScaleSize(row["FontSize"]?.ToString()),
+                                                            ConvertUtil.Instance.ToInt32(ScaleSize(row["FontSize"]?.ToString())),
                                                             ConvertUtil.Instance.ToInt32(ScaleSize(row["Xposition"]?.ToString())),
                                                             ConvertUtil.Instance.ToInt32(ScaleSize(row["Yposition"]?.ToString())),
                                                             colName));

@@ -86,7 +86,7 @@ public class PrinterModeTests
             }
 
             // Design units are 96 per inch: at 203 dpi a size s becomes s * 203 / 96 dots.
-            Func<int, double> dots = size => size * 203 / 96d;
+            Func<int, int> dots = size => (int)(size * 203 / 96d);
             Func<string, string, string> label = (item, barcode) => Block(
                 "^XA", "^CI28", "^PA0,1,1,1",
                 string.Format("^A@N,{0},{0},TT0003M_.FNT", dots(10)), string.Format("^CFA,{0}^FO21,10^FDShop^FS", dots(10)),
@@ -171,6 +171,19 @@ public class PrinterModeTests
             Assert.All(slips.Take(2), s => Assert.Contains("\u001dkI\u000a{B880001-7", s));
             Assert.Contains("\u001dkI\u0008{B880002", slips[2]);
             Assert.Equal("880001", items[0].Barcode);
+        }
+    }
+
+    [Fact]
+    public void NoPrinterSelectedWarnsAndPrintsNothing()
+    {
+        using (ControlHost host = new ControlHost().LoadPrinterMode("Receipt printer"))
+        {
+            host.Control.cboBarcodePrinter.SelectedIndex = -1;
+            host.Control.ZplBarcodePrint(new List<BarcodePrinterData> { new BarcodePrinterData { ItemName = "Tea", PrintCount = "1" } }, "7622", true);
+
+            Assert.Equal(new[] { "Please select a barcode printer." }, host.Messages);
+            Assert.Empty(host.Output("Receipt printer"));
         }
     }
 }
