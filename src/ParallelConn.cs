@@ -25,10 +25,11 @@ namespace Retail.BarcodePrinter
             try
             {
                 // This opens read-only only to check that the port exists and records the result
-                // in State. The handle is not kept, and the write thread opens its own.
+                // in State. The handle is closed at once, and the write thread opens its own.
                 SafeFileHandle handle = WinAPI.CreateFile(PortName = connection.PortName, 2147483648U /* GENERIC_READ */, 0x00000000, IntPtr.Zero, 0x00000003, 0x00000000, IntPtr.Zero);
 
                 this.State = (handle.IsClosed || handle.IsInvalid) ? false : true;
+                handle.Close();
             }
             catch
             {
@@ -48,6 +49,7 @@ namespace Retail.BarcodePrinter
                 // Code page 0 is the system ANSI code page, so two-byte characters are sent in the
                 // printer's expected encoding.
                 m_ParallelSendBytes = Encoding.GetEncoding(0).GetBytes(sendingstring);
+                m_ParallelWritten = false;
 
                 Thread thread = new Thread(new ThreadStart(ParallelPortWriteThread))
                 {
@@ -60,20 +62,20 @@ namespace Retail.BarcodePrinter
                 for (int n = 0; n <= 100; n++)
                 {
                     Thread.Sleep(100);
-                    if (thread.ThreadState == System.Threading.ThreadState.Stopped)
+                    if (!thread.IsAlive)
                     {
                         break;
                     }
                 }
                 // If the thread is still running, the write is treated as failed and the thread is
                 // aborted.
-                if (thread.ThreadState != System.Threading.ThreadState.Stopped)
+                if (thread.IsAlive)
                 {
                     thread.Abort();
                     thread = null;
                     return false;
                 }
-                return true;
+                return m_ParallelWritten;
             }
             catch
             {
@@ -82,6 +84,7 @@ namespace Retail.BarcodePrinter
         }
 
         private byte[] m_ParallelSendBytes;
+        private bool m_ParallelWritten;
         private string PortName { get; set; }
 
         private void ParallelPortWriteThread()
@@ -102,6 +105,7 @@ namespace Retail.BarcodePrinter
                 {
                     handle.Close();
                 }
+                m_ParallelWritten = true;
             }
             catch
             {
