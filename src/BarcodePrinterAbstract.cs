@@ -241,7 +241,7 @@ namespace Retail.BarcodePrinter
             {
                 // Any character above U+00FF counts as two columns, matching the width of
                 // double-byte code pages.
-                return ((byte)(character >> 8)) == 0 ? 1 : 2;
+                return (character >> 8) == 0 ? 1 : 2;
             }
             catch
             {

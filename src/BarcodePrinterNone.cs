@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Retail.Object.ValueObject.ITEM;
-using Environment = System.Environment;
 
 namespace Retail.BarcodePrinter
 {
