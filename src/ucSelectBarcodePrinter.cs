@@ -188,11 +188,11 @@ namespace Retail.BarcodePrinter
                     }
 
                     // Printer 목록을 가져온다
-                    PrinterSettings.StringCollection prints = PrinterSettings.InstalledPrinters;
+                    PrinterSettings.StringCollection printers = PrinterSettings.InstalledPrinters;
 
-                    foreach (string print in prints)
+                    foreach (string printer in printers)
                     {
-                        cboBarcodePrinter.AddItem(print);
+                        cboBarcodePrinter.AddItem(printer);
                     }
 
                     cboBrand.AddItem("Zebra");
@@ -494,7 +494,7 @@ namespace Retail.BarcodePrinter
                 else if (fileName.Equals("7622"))
                 {
                     #region 7622
-                    GenericThermalPrinter gg = new GenericThermalPrinter
+                    GenericThermalPrinter thermalPrinter = new GenericThermalPrinter
                            (
                            "USB",
                            0,
@@ -503,21 +503,21 @@ namespace Retail.BarcodePrinter
                            Parity.None,
                            cboBarcodePrinter.SelectedItem.ToString()
                            );
-                    gg.Open();
+                    thermalPrinter.Open();
                     foreach (BarcodePrinterData pd in datalist)
                     {
                         // The item is copied so that appending the batch number changes only this
                         // slip, never the caller's list.
-                        BarcodePrinterData temp = (BarcodePrinterData)ObjectUtil.Instance.CopyObject(pd);
+                        BarcodePrinterData slipItem = (BarcodePrinterData)ObjectUtil.Instance.CopyObject(pd);
                         // The batch number is added only when both the batch number and the
                         // separator are present.
-                        if (!string.IsNullOrWhiteSpace(temp.BatchNo) && !string.IsNullOrWhiteSpace(batchSpecialChar))
+                        if (!string.IsNullOrWhiteSpace(slipItem.BatchNo) && !string.IsNullOrWhiteSpace(batchSpecialChar))
                         {
-                            temp.Barcode = temp.Barcode + batchSpecialChar + temp.BatchNo;
+                            slipItem.Barcode = slipItem.Barcode + batchSpecialChar + slipItem.BatchNo;
                         }
                         BLReceiptFormatData _blPrintReceiptFormatData =
-            new BLReceiptFormatData(new BLReceiptFormatDataDocumentPrint(gg, true))
-            { ValueItemsBarcodeSlip = temp };
+            new BLReceiptFormatData(new BLReceiptFormatDataDocumentPrint(thermalPrinter, true))
+            { ValueItemsBarcodeSlip = slipItem };
 
                         // PrintCount is passed through, so the slip builder repeats each slip
                         // itself.
