@@ -389,13 +389,12 @@ namespace Retail.BarcodePrinter
                             output.Clear();
 
                             // 템플릿 크기를 프린터 해상도에 맞게 변환한다.
-                            double ScaleSize(string size)
+                            int ScaleSize(string size)
                             {
                                 // Converts a template size from 96-per-inch design units to
-                                // printer dots. For example, a size of 20 on a 203 dpi printer
-                                // gives 20 * 203 / 96 ≈ 42.3. The callers truncate sizes and
-                                // positions to whole dots.
-                                return ConvertUtil.Instance.ToDouble(size) * dpi / 96d;
+                                // whole printer dots. For example, a size of 20 on a 203 dpi
+                                // printer gives 20 * 203 / 96 ≈ 42.3, truncated to 42.
+                                return ConvertUtil.Instance.ToInt32(ConvertUtil.Instance.ToDouble(size) * dpi / 96d);
                             }
 
                             void AppendField(StringBuilder sb, DataRow row, string colName, bool appendFont)
@@ -405,12 +404,12 @@ namespace Retail.BarcodePrinter
                                     // The font command is written before each field's data so that
                                     // every field carries its own scaled size.
                                     sb.AppendLine(string.Format("^A@N,{0},{1},TT0003M_.FNT",
-                                                                ConvertUtil.Instance.ToInt32(ScaleSize(row["FontSize"]?.ToString())),
-                                                                ConvertUtil.Instance.ToInt32(ScaleSize(row["FontSize"]?.ToString()))));
+                                                                ScaleSize(row["FontSize"]?.ToString()),
+                                                                ScaleSize(row["FontSize"]?.ToString())));
                                 }
 
                                 sb.AppendLine(string.Format("^CFA,{0}^FO{1},{2}^FD${3}$^FS",
-                                                            ConvertUtil.Instance.ToInt32(ScaleSize(row["FontSize"]?.ToString())),
+                                                            ScaleSize(row["FontSize"]?.ToString()),
                                                             ConvertUtil.Instance.ToInt32(ScaleSize(row["Xposition"]?.ToString())),
                                                             ConvertUtil.Instance.ToInt32(ScaleSize(row["Yposition"]?.ToString())),
                                                             colName));
